@@ -4,7 +4,6 @@
  * entries, from "Archer000" to "Archer188", and scores range from 0 to 999.
  */
 using UnityEngine;
-using UnityEngine.UIElements;
 
 public class BotInfo : MonoBehaviour
 {

@@ -39,7 +39,11 @@ public class BotMovement : MonoBehaviour
 
         if (!attack.isAttack && !gameObject.GetComponentInChildren<BotDeath>().isDead)
         {
-            transform.position = Vector3.MoveTowards(transform.position, randomTarget.transform.position, moveSpeed * Time.deltaTime);
+            if (hasTargetBola && targetBola != null)
+            {
+                transform.position = Vector3.MoveTowards(transform.position, targetBola.transform.position, 8f * Time.deltaTime);
+            }
+            else transform.position = Vector3.MoveTowards(transform.position, randomTarget.transform.position, moveSpeed * Time.deltaTime);
         }	
         
         if(!attack.isAttack && !attack.isReturn && !gameObject.GetComponentInChildren<BotDeath>().isDead && !touchBorder)
