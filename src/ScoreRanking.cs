@@ -43,6 +43,7 @@ public class ScoreRanking : MonoBehaviour
                 players[i].score++;
             }
         }
+        players[players.Length - 1].corona.SetActive(false);
 
         for (int i = 0; i < 5; i++)
         {

@@ -406,6 +406,7 @@ namespace UnityEngine
 
         public static void Load(string sceneName)
         {
+            pendingScene = null;
             foreach (GameObject root in roots.ToArray())
             {
                 Remove(root);
@@ -459,9 +460,7 @@ namespace UnityEngine
             destroyQueue.Clear();
             if (pendingScene != null)
             {
-                string sceneName = pendingScene;
-                pendingScene = null;
-                Load(sceneName);
+                Load(pendingScene);
             }
         }
 
