@@ -116,8 +116,7 @@ namespace UnityEngine
         // either collider is a trigger, else OnCollisionEnter2D. False when the contact can't happen.
         public static bool Contact(Collider2D a, Collider2D b)
         {
-            Func<Collider2D, bool> live = c => c.enabled && c.gameObject.inScene && c.gameObject.activeInHierarchy;
-            if (!live(a) || !live(b) || ignored.Contains((a, b)))
+            if (!Engine.Running(a) || !Engine.Running(b) || ignored.Contains((a, b)))
             {
                 return false;
             }

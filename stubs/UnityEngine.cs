@@ -330,7 +330,7 @@ namespace UnityEngine
 
         public static void InitState(int seed) { generator = new System.Random(seed); }
         public static int Range(int minInclusive, int maxExclusive) { return maxExclusive <= minInclusive ? minInclusive : generator.Next(minInclusive, maxExclusive); }
-        public static float Range(float minInclusive, float maxInclusive) { return minInclusive + (float)generator.NextDouble() * (maxInclusive - minInclusive); }
+        public static float Range(float minInclusive, float maxInclusive) { return minInclusive + (float)(generator.Next() / (double)(int.MaxValue - 1)) * (maxInclusive - minInclusive); }
     }
 
     public static class Debug
@@ -402,7 +402,12 @@ namespace UnityEngine
 
         public static IEnumerable<GameObject> All() { return roots.ToArray().SelectMany(Tree); }
         internal static IEnumerable<GameObject> Active() { return All().Where(g => g.activeInHierarchy); }
-        internal static IEnumerable<Component> Live() { return Active().SelectMany(g => g.components).Where(c => !(c is Behaviour b) || b.enabled); }
+        internal static IEnumerable<Component> Live() { return Active().SelectMany(g => g.components).Where(Running); }
+
+        internal static bool Running(Component c)
+        {
+            return !c.destroyed && c.gameObject.inScene && c.gameObject.activeInHierarchy && (!(c is Behaviour b) || b.enabled);
+        }
 
         public static void Load(string sceneName)
         {
@@ -431,17 +436,16 @@ namespace UnityEngine
         {
             frame++;
             Component[] live = Live().ToArray();
-            Func<Component, bool> running = c => !c.destroyed && c.gameObject.inScene && c.gameObject.activeInHierarchy && (!(c is Behaviour b) || b.enabled);
-            foreach (Component c in live.Where(running))
+            foreach (Component c in live.Where(Running))
             {
                 StartOnce(c);
                 Send(c, "FixedUpdate");
             }
-            foreach (Rigidbody2D body in live.OfType<Rigidbody2D>().Where(running))
+            foreach (Rigidbody2D body in live.OfType<Rigidbody2D>().Where(Running))
             {
                 body.transform.position = body.transform.position + (Vector3)body.velocity * Time.deltaTime;
             }
-            foreach (Component c in live.Where(running))
+            foreach (Component c in live.Where(Running))
             {
                 StartOnce(c);
                 Send(c, "Update");
