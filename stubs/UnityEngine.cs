@@ -61,9 +61,9 @@ namespace UnityEngine
         {
             var copies = new Dictionary<Object, Object>();
             GameObject clone = Copy(original, copies);
-            foreach (KeyValuePair<Object, Object> pair in copies)
+            foreach (KeyValuePair<Object, Object> pair in copies.Where(p => p.Key is Component && !(p.Key is Transform)))
             {
-                for (Type t = pair.Key.GetType(); pair.Key is Component && !(pair.Key is Transform) && t != typeof(Component); t = t.BaseType)
+                for (Type t = pair.Key.GetType(); t != typeof(Component); t = t.BaseType)
                 {
                     foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     {
