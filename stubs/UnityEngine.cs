@@ -348,16 +348,37 @@ namespace UnityEngine
         public static void OpenURL(string url) { Console.WriteLine("Open URL: " + url); }
     }
 
-    // Kept in memory for the run.
+    // Kept between runs, as Unity keeps them: a line "key<TAB>int|string<TAB>value" each, in PlayerPrefs.txt in
+    // the directory the program runs in, read at first use and written when a value changes.
     public static class PlayerPrefs
     {
-        internal static readonly Dictionary<string, object> values = new Dictionary<string, object>();
+        const string File = "PlayerPrefs.txt";
+        internal static readonly Dictionary<string, object> values = Load();
 
         public static int GetInt(string key) { return values.TryGetValue(key, out object v) && v is int i ? i : 0; }
-        public static void SetInt(string key, int value) { values[key] = value; }
+        public static void SetInt(string key, int value) { values[key] = value; Save(); }
         public static string GetString(string key) { return values.TryGetValue(key, out object v) && v is string s ? s : ""; }
-        public static void SetString(string key, string value) { values[key] = value; }
-        public static void DeleteAll() { values.Clear(); }
+        public static void SetString(string key, string value) { values[key] = value; Save(); }
+        public static void DeleteAll() { values.Clear(); Save(); }
+
+        static Dictionary<string, object> Load()
+        {
+            var loaded = new Dictionary<string, object>();
+            if (System.IO.File.Exists(File))
+            {
+                foreach (string line in System.IO.File.ReadAllLines(File))
+                {
+                    string[] parts = line.Split('\t', 3);
+                    loaded[parts[0]] = parts[1] == "int" ? int.Parse(parts[2]) : parts[2];
+                }
+            }
+            return loaded;
+        }
+
+        static void Save()
+        {
+            System.IO.File.WriteAllLines(File, values.Select(v => v.Key + "\t" + (v.Value is int ? "int" : "string") + "\t" + v.Value));
+        }
     }
 
     public static class Engine
