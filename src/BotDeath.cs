@@ -108,6 +108,7 @@ public class BotDeath : MonoBehaviour
         gameObject.transform.GetChild(0).gameObject.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 1);
         gameObject.GetComponent<CircleCollider2D>().enabled = true;
         gameObject.transform.GetChild(0).gameObject.GetComponent<PolygonCollider2D>().enabled = true;
+        gameObject.GetComponent<TrailRenderer>().enabled = true;
         isInvincible = false;
     }
 

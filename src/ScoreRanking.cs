@@ -20,7 +20,7 @@ public class ScoreRanking : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        while (players.Length < 30)
+        if (players.Length < 30)
         {
             players = (Player[])GameObject.FindObjectsOfType(typeof(Player));
         }

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Threading.Tasks;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -262,5 +263,18 @@ public class GameSceneTests : GameTest
         Get<Player>("Bot28").score = 290;
         Do("frames 1");
         Assert.Equal(new[] { "291", "290", "270" }, Enumerable.Range(1, 3).Select(i => Get<Text>("Score" + i).text));
+    }
+
+    [Fact]
+    public void RankingRunsWithFewerThanThirtyPlayersAndTakesInOneThatComes()
+    {
+        Program.Find("Bot29").SetActive(false);
+        Assert.True(Task.Run(() => Do("frames 1")).Wait(10000));
+        Assert.StartsWith("1. ", Get<Text>("Name1").text);
+        Program.Find("Bot29").SetActive(true);
+        Do("frames 1");
+        Get<Player>("Bot29").score = 1000;
+        Do("frames 1");
+        Assert.EndsWith(Get<Player>("Bot29").username, Get<Text>("Name1").text);
     }
 }
