@@ -5,7 +5,6 @@
  * Collisions credit the owning Player with score and kills and send the arrow back. The arrow also
  * grows with its owner's score.
  */
-using System.Security.Cryptography;
 using UnityEngine;
 
 public class BotAttack : MonoBehaviour
