@@ -44,8 +44,7 @@ public class BotDeath : MonoBehaviour
             deathPos = transform.position;
 
             // A z of -5 keeps the effect apart, on the depth axis, from bots placed at z 0.
-            Vector3 particlePos = new Vector3(transform.position.x, transform.position.y, -5);
-            Instantiate(humoParticle, particlePos, Quaternion.identity);
+            Instantiate(humoParticle, new Vector3(transform.position.x, transform.position.y, -5), Quaternion.identity);
 
             Respawn();
         }

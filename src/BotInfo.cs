@@ -251,7 +251,6 @@ public class BotInfo : MonoBehaviour
     /// </summary>
     private int RandomScore()
     {
-        int i = Random.Range(0, 1000);
-        return i;
+        return Random.Range(0, 1000);
     }
 }

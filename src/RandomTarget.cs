@@ -10,10 +10,8 @@ public class RandomTarget : MonoBehaviour
   // Start is called before the first frame update
   void Start()
   {
-        float rnd = UnityEngine.Random.Range(-1f, 1f);
-        posX += rnd;
-        rnd = UnityEngine.Random.Range(-1f, 1f);
-        posY += rnd;
+        posX += UnityEngine.Random.Range(-1f, 1f);
+        posY += UnityEngine.Random.Range(-1f, 1f);
 
 
         StartCoroutine("RandomPosX");
